@@ -1,0 +1,701 @@
+using System;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace prjCompareAVGVol
+{
+    public partial class wcCompareAVGVol : System.Windows.Forms.UserControl
+    {
+        private void ClearGrid()
+        {
+            try
+            {
+                if (bLoaded)
+                {
+                    switch (m_CompareAvgType)
+                    {
+                        case enumCompareAvgType.Vertical:
+                            {
+                                oGridVertical.set_TextMatrix(1, 7, "%Chg");
+                                for (byte i = 2, loopTo = (byte)oGridVertical.Rows; i <= loopTo; i++)
+                                {
+                                    for (byte j = 2, loopTo1 = (byte)(ColWidth.Length - 1); j <= loopTo1; j++)
+                                    {
+                                        oGridVertical.set_ForeColorMatrix(i, 1, m_NoChgColor);
+                                        oGridVertical.set_TextMatrix(i, j, "");
+                                    }
+                                }
+
+                                break;
+                            }
+
+                        case enumCompareAvgType.Horizontal:
+                            {
+                                oGridHorizonLeft.set_TextMatrix(1, 7, "%Chg");
+                                oGridHorizonRight.set_TextMatrix(1, 7, "%Chg");
+                                for (byte i = 2, loopTo2 = (byte)oGridHorizonLeft.Rows; i <= loopTo2; i++)
+                                {
+                                    for (byte j = 2, loopTo3 = (byte)(ColWidth.Length - 1); j <= loopTo3; j++)
+                                    {
+                                        oGridHorizonLeft.set_ForeColorMatrix(i, 1, m_NoChgColor);
+                                        oGridHorizonLeft.set_TextMatrix(i, j, "");
+                                        oGridHorizonRight.set_ForeColorMatrix(i, 1, m_NoChgColor);
+                                        oGridHorizonRight.set_TextMatrix(i, j, "");
+                                    }
+                                }
+
+                                break;
+                            }
+                    }
+
+                    PictureBox1.Refresh();
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub ClearGrid", ex.Message);
+            }
+        }
+
+        private void DisableAdvanceMode()
+        {
+            try
+            {
+                if (bytPage == 0)
+                {
+                    if (Permission.DisplayAdvanceMode == enumPermission.Disable)
+                    {
+                        pnltsTopMenu.Visible = true;
+                        pnltsTopMenu.Enabled = false;
+                    }
+                    else if (Permission.DisplayAdvanceMode == enumPermission.Useable)
+                    {
+                        pnltsTopMenu.Visible = true;
+                        pnltsTopMenu.Enabled = true;
+                    }
+                    else
+                    {
+                        pnltsTopMenu.Visible = false;
+                        pnltsTopMenu.Enabled = false;
+                    }
+                }
+                else
+                {
+                    pnltsTopMenu.Enabled = false;
+                    pnltsTopMenu.Visible = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub DisableAdvanceMode", ex.Message);
+            }
+        }
+
+        private void ResizePictureBox()
+        {
+            double nPixel;
+            byte j, i, loopTo1;
+            try
+            {
+                switch (m_CompareAvgType)
+                {
+                    case enumCompareAvgType.Vertical:
+                        {
+                            for (byte i1 = 1, loopTo = (byte)(ColWidth.Length - 1); i1 <= loopTo; i1++)
+                            {
+                                nPixel = Math.Round(ColWidth[i1] * PictureBox1.Width / 100d);
+                                if (nPixel < Conversions.ToDouble(arrMinWidthCol[i1]))
+                                    nPixel = Conversions.ToDouble(arrMinWidthCol[i1]);
+                                oGridVertical.set_ColumnWidth(i1, System.Convert.ToInt64(Math.Round(nPixel)));
+                            }
+
+                            oGridVertical.TopPos = 1L;
+                            break;
+                        }
+
+                    case enumCompareAvgType.Horizontal:
+                        {
+                            j = 0;
+                            do
+                            {
+                                oGridHorizonLeft.TopPos = 1L;
+                                oGridHorizonRight.TopPos = 1L;
+                                oGridHorizonRight.LeftPos = oGridHorizonLeft.Width;
+                                oGridHorizonLeft.LeftPos = 0L;
+                                for (i = 1, loopTo1 = (byte)(ColWidth.Length - 1); i <= loopTo1; i++)
+                                {
+                                    nPixel = Math.Round(ColWidth[i] * PictureBox1.Width / 100d) / 2d;
+                                    if (nPixel < Conversions.ToDouble(arrMinWidthCol[i]))
+                                        nPixel = Conversions.ToDouble(arrMinWidthCol[i]);
+                                    oGridHorizonLeft.set_ColumnWidth(i, System.Convert.ToInt64(Math.Round(nPixel)));
+                                    oGridHorizonRight.set_ColumnWidth(i, System.Convert.ToInt64(Math.Round(nPixel)));
+                                    GetDC();
+                                }
+
+                                GetDC();
+                                j = System.Convert.ToByte(j + 1);
+                            }
+                            while (j <= 1);
+                            break;
+                        }
+                }
+
+                SetGridPosition();
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub ResizePictureBox", ex.Message);
+            }
+        }
+
+        private void CheckButton()
+        {
+            try
+            {
+                if (arrCompareAvgDay is object && arrCompareAvgDay.Length >= 1)
+                {
+                    if (bytPage == 0)
+                    {
+                        tsbtnNext.Enabled = false;
+                        tsbtnPrev.Enabled = true;
+                    }
+                    else if (bytPage == Conversions.ToDouble(arrCompareAvgDay.Length) - 1)
+                    {
+                        tsbtnNext.Enabled = true;
+                        tsbtnPrev.Enabled = false;
+                    }
+                    else
+                    {
+                        tsbtnNext.Enabled = true;
+                        tsbtnPrev.Enabled = true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub CheckButton", ex.Message);
+            }
+        }
+
+        private void Get5Day()
+        {
+            if (FlagGetDay)
+            {
+                wsDay.ReturnValueAsync(m_KeyAuth, "028", "");
+                FlagGetDay = false;
+            }
+        }
+
+        private void SetGridPosition()
+        {
+            try
+            {
+                switch (m_CompareAvgType)
+                {
+                    case enumCompareAvgType.Vertical:
+                        {
+                            oGridVertical.TopPos = 1L;
+                            break;
+                        }
+
+                    case enumCompareAvgType.Horizontal:
+                        {
+                            oGridHorizonLeft.TopPos = 1L;
+                            oGridHorizonRight.TopPos = 1L;
+                            oGridHorizonRight.LeftPos = oGridHorizonLeft.Width;
+                            oGridHorizonLeft.LeftPos = 0L;
+                            break;
+                        }
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetGridPosition", ex.Message);
+            }
+        }
+
+        public void LoadControl()
+        {
+            try
+            {
+                if (!bLoaded)
+                {
+                    tsTopMenu.Visible = false;
+                    pnlTopMenu.Enabled = false;
+                    if (m_CompareAvgType == enumCompareAvgType.Horizontal)
+                    {
+                        oGridHorizonLeft = new clsGridList.clsGridList();
+                        oGridHorizonRight = new clsGridList.clsGridList();
+                    }
+                    else
+                    {
+                        oGridVertical = new clsGridList.clsGridList();
+                    }
+
+                    chbExcludeDW.Checked = ExcludeDW;
+                    GetDC();
+                    SetarrTextCol();
+                    SetMinColumnWidth();
+                    DrawGrid();
+                    SetFormatString();
+                    SetFontSize();
+                    SetFontName();
+                    SetGridColor();
+                    SetBgColor();
+                    SetGridPosition();
+                    SetTextBoxColor();
+                    SetToolStripColor();
+                    SetToolStripRenderMode();
+                    SetToolStripComboBox();
+                    SetChgPChgStyleToDefault();
+                    var localEnableLoadingEvent = EnableLoadingEvent;
+                    if (localEnableLoadingEvent != null)
+                        localEnableLoadingEvent();
+                    InitialParameter();
+                    RestorePermission();
+                    SetPermission();
+                    DisableAdvanceMode();
+
+                    GetWebService();
+                    SetToolTipText();
+                }
+
+                bLoaded = true;
+                PictureBox1.Refresh();
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub LoadControl", ex.Message);
+            }
+        }
+
+        private void InitialParameter()
+        {
+            try
+            {
+                if (bFirstLoad)
+                {
+                    PChg = Permission.DefaultPChg;
+                    AvgVal5 = Permission.DefaultAvgVal5;
+                    PBuyVol = Permission.DefaultPBuyVol;
+                    PSellVol = Permission.DefaultPSellVol;
+                    PChg = Permission.DefaultPChg;
+                }
+                else
+                {
+                    // ถ้าค่า parameter มากกว่าค่าที่ตั้งใน tbmConf ให้ปรับค่าลดลงให้เท่ากับค่า Max Default
+                    if (Information.IsNumeric(PChg) && Conversions.ToDouble(PChg) > Conversions.ToDouble(Permission.MaxPChg))
+                        PChg = Permission.MaxPChg;
+                    if (Information.IsNumeric(PBuyVol) && Conversions.ToDouble(PBuyVol) > 100d)
+                        PBuyVol = Conversions.ToString(100);
+                    if (Information.IsNumeric(AvgVal5) && Conversions.ToDouble(AvgVal5) > Conversions.ToDouble(Permission.MaxAvgVal5))
+                        AvgVal5 = Permission.MaxAvgVal5;
+                    if (Information.IsNumeric(PSellVol) && Conversions.ToDouble(PSellVol) > 100d)
+                        PSellVol = Conversions.ToString(100);
+                }
+
+                tstxtPChg.Text = PChg;
+                tstxtAvgVal5.Text = AvgVal5;
+                tstxtPCMPR.Text = PCMPR;
+                tstxtPBuyVol.Text = PBuyVol;
+                tstxtPSellVol.Text = PSellVol;
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub InitialParameter", ex.Message);
+            }
+        }
+
+        private void RestorePermission()
+        {
+            try
+            {
+                if (DisplayAdvanceMode != enumPermission.Useable)
+                {
+                    AvgVal5 = Permission.DefaultAvgVal5;
+                    PCMPR = "";
+                    PBuyVol = "";
+                    PSellVol = "";
+                    PChg = "";
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub RestorePermission", ex.Message);
+            }
+        }
+
+        private void CheckIsValueChange()
+        {
+            bool FlagChanged = false; // AvgVal5 ,CMPR , BuyVol , SellVol , Chg
+
+            try
+            {
+                string sAvgVal5 = tstxtAvgVal5.Text;
+                string sCMPR;
+                string sBuyVol = tstxtPBuyVol.Text;
+                string sSellVol = tstxtPSellVol.Text;
+                sCMPR = tstxtPCMPR.Text;
+                string sChg = tstxtPChg.Text;
+                if (CheckIsValidInputParam())
+                {
+                    if (Information.IsNumeric(sAvgVal5))
+                        sAvgVal5 = Strings.Format(Conversions.ToDouble(sAvgVal5), "#,##0.00");
+                    if (Information.IsNumeric(sCMPR))
+                        sCMPR = Strings.Format(Conversions.ToDouble(sCMPR), "#,##0.00");
+                    if (Information.IsNumeric(sBuyVol))
+                        sBuyVol = Strings.Format(Conversions.ToDouble(sBuyVol), "#,##0.00");
+                    if (Information.IsNumeric(sSellVol))
+                        sSellVol = Strings.Format(Conversions.ToDouble(sSellVol), "#,##0.00");
+                    if (Information.IsNumeric(sChg))
+                        sChg = Strings.Format(Conversions.ToDouble(sChg), "#,##0.00");
+                    if (string.CompareOrdinal(sAvgVal5, AvgVal5) == 0 && string.CompareOrdinal(sCMPR, PCMPR) == 0 && string.CompareOrdinal(sBuyVol, PBuyVol) == 0 && string.CompareOrdinal(PSellVol, sSellVol) == 0 && string.CompareOrdinal(PChg, sChg) == 0)
+                    {
+                    }
+                    else
+                    {
+                        FlagChanged = true;
+                    }
+
+                    // Call Function restore Condition
+                    if (FlagChanged)
+                    {
+                        InitialCondition();
+                        GetWebService();
+                    }
+                    else
+                    {
+                        tstxtAvgVal5.Text = AvgVal5;
+                        tstxtPCMPR.Text = PCMPR;
+                        tstxtPBuyVol.Text = PBuyVol;
+                        tstxtPSellVol.Text = PSellVol;
+                        tstxtPChg.Text = PChg;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub CheckIsValueChange", ex.Message);
+            }
+        }
+
+        private void SetPermission()
+        {
+            try
+            {
+                if (Permission.DisplayAdvanceMode == enumPermission.Useable)
+                {
+                    tsTopMenu.Visible = true;
+                }
+                else if (Permission.DisplayAdvanceMode == enumPermission.Disable)
+                {
+                    tsTopMenu.Visible = true;
+                }
+                else
+                {
+                    tsTopMenu.Visible = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetPermission", ex.Message);
+            }
+        }
+
+        private void SetToolTipText()
+        {
+            try
+            {
+                if (Permission.DisplayAdvanceMode == enumPermission.Useable || Permission.DisplayAdvanceMode == enumPermission.Disable)
+                {
+                    tstxtAvgVal5.ToolTipText = "AvgVal5(M฿) (Only 0.00 - " + Strings.Format(Conversions.ToDouble(Permission.MaxAvgVal5), "#,##0.00") + " or Blank)";
+                    tstxtPCMPR.ToolTipText = "%CMPR (Only 0.00 - " + Strings.Format(Conversions.ToDouble(Permission.MaxPCMPR), "#,##0.00") + " or Blank)";
+                    tstxtPBuyVol.ToolTipText = "%BuyVol (Only 0.00 - 100.00 or Blank)";
+                    tstxtPSellVol.ToolTipText = "%SellVol (Only 0.00 - 100.00 or Blank)";
+                    tstxtPChg.ToolTipText = "%Chg (Limit " + Strings.Format(Conversions.ToDouble(Permission.MaxPChg), "#,##0.00") + " or Blank)";
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetToolTipText", ex.Message);
+            }
+        }
+
+        private void wcCompareAVGVol_Load(object sender, EventArgs e)
+        {
+        }
+
+        private void PictureBox1_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (!FlagGetWs)
+                return;
+            byte c, r;
+            string sSymbol;
+            try
+            {
+                switch (m_CompareAvgType)
+                {
+                    case enumCompareAvgType.Vertical:
+                        {
+                            if (oGridVertical.OnMouseDown(e.X, e.Y))
+                            {
+                                r = System.Convert.ToByte(oGridVertical.RowSel);
+                                c = System.Convert.ToByte(oGridVertical.ColSel);
+                                if (r > 1 && (r <= oGridVertical.Rows && string.Compare(oGridVertical.get_TextMatrix(r, 2L), "") != 0))
+                                {
+                                    var oSymbol = oListOfSymbol.Symbols[r - 2];
+                                    sSymbol = oSymbol.Symbol;
+                                    if (string.Compare(sSymbol, "") != 0)
+                                    {
+                                        if ((c == 6 || c == 7) && bIsToDay)
+                                        {
+                                            if (c == 7 && ChgPChgVerticalStyle == enumChgPChgStyle.PChg)
+                                                return;
+                                            var localDoubleClickColumnEvent = DoubleClickColumnEvent;
+                                            if (localDoubleClickColumnEvent != null)
+                                                localDoubleClickColumnEvent(sSymbol, r, c);
+                                        }
+                                    }
+                                }
+                            }
+                            break;
+                        }
+
+                    case enumCompareAvgType.Horizontal:
+                        {
+                            if (oGridHorizonLeft.OnMouseDown(e.X, e.Y))
+                            {
+                                r = System.Convert.ToByte(oGridHorizonLeft.RowSel);
+                                c = System.Convert.ToByte(oGridHorizonLeft.ColSel);
+                                if (r > 1 && (r <= oGridHorizonLeft.Rows && string.Compare(oGridHorizonLeft.get_TextMatrix(r, 2L), "") != 0))
+                                {
+                                    var oSymbol = oListOfSymbol.Symbols[r - 2];
+                                    sSymbol = oSymbol.Symbol;
+                                    if (string.Compare(sSymbol, "") != 0)
+                                    {
+                                        if ((c == 6 || c == 7) && bIsToDay)
+                                        {
+                                            if (c == 7 && ChgPChgHorizontalLeftStyle == enumChgPChgStyle.PChg)
+                                                return;
+                                            var localDoubleClickColumnEvent = DoubleClickColumnEvent;
+                                            if (localDoubleClickColumnEvent != null)
+                                                localDoubleClickColumnEvent(sSymbol, r, c);
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    return;
+                                }
+                            }
+
+                            if (oGridHorizonRight.OnMouseDown(e.X, e.Y))
+                            {
+                                r = System.Convert.ToByte(oGridHorizonRight.RowSel);
+                                c = System.Convert.ToByte(oGridHorizonRight.ColSel);
+                                if (r > 1 && (r <= oGridHorizonRight.Rows && string.Compare(oGridHorizonRight.get_TextMatrix(r, 2L), "") != 0))
+                                {
+                                    var oSymbol = oListOfSymbol.Symbols[r + 13];
+                                    sSymbol = oSymbol.Symbol;
+                                    if (string.Compare(sSymbol, "") != 0)
+                                    {
+                                        if ((c == 6 || c == 7) && bIsToDay)
+                                        {
+                                            if (c == 7 && ChgPChgHorizontalRightStyle == enumChgPChgStyle.PChg)
+                                                return;
+                                            var localDoubleClickColumnEvent = DoubleClickColumnEvent;
+                                            if (localDoubleClickColumnEvent != null)
+                                                localDoubleClickColumnEvent(sSymbol, r, c);
+                                        }
+                                    }
+                                }
+                            }
+
+                            break;
+                        }
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub PictureBox1_MouseDoubleClick", ex.Message);
+            }
+        }
+
+        private void PictureBox1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (!FlagGetWs)
+                return;
+            byte c, r;
+            var localActivatedEvent = ActivatedEvent;
+            if (localActivatedEvent != null)
+                localActivatedEvent();
+            try
+            {
+                switch (m_CompareAvgType)
+                {
+                    case enumCompareAvgType.Horizontal:
+                        {
+                            if (oGridHorizonLeft is object && FlagGetWs && oGridHorizonLeft.OnMouseDown(e.X, e.Y))
+                            {
+                                if (e.X <= oGridHorizonLeft.Width)
+                                {
+                                    r = System.Convert.ToByte(oGridHorizonLeft.RowSel);
+                                    c = System.Convert.ToByte(oGridHorizonLeft.ColSel);
+                                    if (oGridHorizonLeft is object && string.Compare(oGridHorizonLeft.get_TextMatrix(r, 1L), "Enter") != 0 && r > 1)
+                                    {
+                                        var localOpenWithEvent = OpenWithEvent;
+                                        if (localOpenWithEvent != null)
+                                            localOpenWithEvent(oGridHorizonLeft.get_TextMatrix(r, 2L));
+                                    }
+                                    else
+                                    {
+                                        var localOpenWithEvent1 = OpenWithEvent;
+                                        if (localOpenWithEvent1 != null)
+                                            localOpenWithEvent1("");
+                                    }
+
+                                    if (r == 1 || c != 2)
+                                        return;
+                                    if (oGridHorizonLeft is object && string.Compare(oGridHorizonLeft.get_TextMatrix(r, c), "") != 0 && string.Compare(oGridHorizonLeft.get_TextMatrix(r, c), "Enter") != 0)
+                                    {
+                                        var localDragEvent = DragEvent;
+                                        if (localDragEvent != null)
+                                            localDragEvent(oGridHorizonLeft.get_TextMatrix(r, c), oGridHorizonLeft.get_ForeColorMatrix(r, c));
+                                    }
+                                }
+                            }
+
+                            if (oGridHorizonRight is object && FlagGetWs)
+                            {
+                                if (oGridHorizonRight.OnMouseDown(e.X, e.Y) && e.X >= oGridHorizonRight.LeftPos)
+                                {
+                                    r = System.Convert.ToByte(oGridHorizonRight.RowSel);
+                                    c = System.Convert.ToByte(oGridHorizonRight.ColSel);
+                                    if (oGridHorizonRight is object && string.Compare(oGridHorizonRight.get_TextMatrix(r, 1L), "Enter") != 0 && r > 1)
+                                    {
+                                        var localOpenWithEvent = OpenWithEvent;
+                                        if (localOpenWithEvent != null)
+                                            localOpenWithEvent(oGridHorizonRight.get_TextMatrix(r, 2L));
+                                    }
+                                    else
+                                    {
+                                        var localOpenWithEvent1 = OpenWithEvent;
+                                        if (localOpenWithEvent1 != null)
+                                            localOpenWithEvent1("");
+                                    }
+
+                                    if (r == 1 || c != 2)
+                                        return;
+                                    if (oGridHorizonRight is object && string.Compare(oGridHorizonRight.get_TextMatrix(r, c), "") != 0 && string.Compare(oGridHorizonRight.get_TextMatrix(r, c), "Enter") != 0)
+                                    {
+                                        var localDragEvent = DragEvent;
+                                        if (localDragEvent != null)
+                                            localDragEvent(oGridHorizonRight.get_TextMatrix(r, c), oGridHorizonRight.get_ForeColorMatrix(r, c));
+                                    }
+                                }
+
+                                break;
+                            }
+
+                            break;
+                        }
+
+                    case enumCompareAvgType.Vertical:
+                        {
+                            if (oGridVertical is object && FlagGetWs && oGridVertical.OnMouseDown(e.X, e.Y))
+                            {
+                                r = System.Convert.ToByte(oGridVertical.RowSel);
+                                c = System.Convert.ToByte(oGridVertical.ColSel);
+                                if (oGridVertical is object && string.Compare(oGridVertical.get_TextMatrix(r, 1L), "Enter") != 0 && r > 1)
+                                {
+                                    var localOpenWithEvent = OpenWithEvent;
+                                    if (localOpenWithEvent != null)
+                                        localOpenWithEvent(oGridVertical.get_TextMatrix(r, 2L));
+                                }
+                                else
+                                {
+                                    var localOpenWithEvent1 = OpenWithEvent;
+                                    if (localOpenWithEvent1 != null)
+                                        localOpenWithEvent1("");
+                                }
+
+                                if (r == 1 || c != 2)
+                                    return;
+                                if (oGridVertical is object && string.Compare(oGridVertical.get_TextMatrix(r, c), "") != 0 && string.Compare(oGridVertical.get_TextMatrix(r, c), "Enter") != 0)
+                                {
+                                    var localDragEvent = DragEvent;
+                                    if (localDragEvent != null)
+                                        localDragEvent(oGridVertical.get_TextMatrix(r, c), oGridVertical.get_ForeColorMatrix(r, c));
+                                }
+                            }
+
+                            break;
+                        }
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub PictureBox1_MouseDown", ex.Message);
+            }
+        }
+
+        private void PictureBox1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (!FlagGetWs)
+                return;
+            try
+            {
+                switch (m_CompareAvgType)
+                {
+                    case enumCompareAvgType.Vertical:
+                        {
+                            if (oGridVertical is object)
+                                oGridVertical.OnMouseOver(e.X, e.Y);
+                            break;
+                        }
+
+                    case enumCompareAvgType.Horizontal:
+                        {
+                            if (oGridHorizonLeft is object && e.X <= oGridHorizonLeft.LeftPos + oGridHorizonLeft.Width)
+                                oGridHorizonLeft.OnMouseOver(e.X, e.Y);
+                            if (oGridHorizonRight is object && e.X >= oGridHorizonRight.LeftPos)
+                                oGridHorizonRight.OnMouseOver(e.X, e.Y);
+                            break;
+                        }
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub PictureBox1_MouseMove", ex.Message);
+            }
+        }
+    }
+}
