@@ -1,8 +1,7 @@
 using System.Windows.Forms;
-using OnlineAsset.Libraries.BroadcastMsg;
 using System.Web.Services;
-using OnlineAsset.Libraries.WebService;
-using OnlineAsset.Libraries.EncryptCharacter;
+using TorneRel.Libraries.WebService;
+using TorneRel.Libraries.EncryptCharacter;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 

@@ -3,10 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using OnlineAsset.Libraries.BroadcastMsg;
 using System.Web.Services;
-using OnlineAsset.Libraries.WebService;
-using OnlineAsset.Libraries.EncryptCharacter;
+using TorneRel.Libraries.WebService;
+using TorneRel.Libraries.EncryptCharacter;
 
 namespace prjCompareAVGVol {
     public partial class wcCompareAVGVol : System.Windows.Forms.UserControl
@@ -33,6 +32,174 @@ namespace prjCompareAVGVol {
         public delegate void ItemChangeEventHandler(string strAvgVal5, string strPCMPR, string strPBuyVol, string strPSellVol, string strPChg, string strPChgSymbol);
 
         public delegate void ExcludeDWChangEventHandler(bool bExclude);
+
+        #endregion
+
+        #region event
+
+        private ActivatedEventHandler ActivatedEvent;
+        private SendErrorMsgEventHandler SendErrorMsgEvent;
+        private LoadCompleteEventHandler LoadCompleteEvent;
+        private OpenWithEventHandler OpenWithEvent;
+        private DoubleClickColumnEventHandler DoubleClickColumnEvent;
+        private DragEventHandler DragEvent;
+        private StartGetWsEventHandler StartGetWsEvent;
+        private EnableLoadingEventHandler EnableLoadingEvent;
+        private DisableLoadingEventHandler DisableLoadingEvent;
+        private MouseOverColumnEventHandler MouseOverColumnEvent;
+        private MouseLeaveColumnEventHandler MouseLeaveColumnEvent;
+        private ExcludeDWChangEventHandler ExcludeDWChangEvent;
+
+        public event ActivatedEventHandler Activated { add { ActivatedEvent += value; } remove { ActivatedEvent -= value; } }
+        public event SendErrorMsgEventHandler SendErrorMsg { add { SendErrorMsgEvent += value; } remove { SendErrorMsgEvent -= value; } }
+        public event LoadCompleteEventHandler LoadComplete { add { LoadCompleteEvent += value; } remove { LoadCompleteEvent -= value; } }
+        public event OpenWithEventHandler OpenWith { add { OpenWithEvent += value; } remove { OpenWithEvent -= value; } }
+        public event DoubleClickColumnEventHandler DoubleClickColumn { add { DoubleClickColumnEvent += value; } remove { DoubleClickColumnEvent -= value; } }
+        public event DragEventHandler Drag { add { DragEvent += value; } remove { DragEvent -= value; } }
+        public event StartGetWsEventHandler StartGetWs { add { StartGetWsEvent += value; } remove { StartGetWsEvent -= value; } }
+        public event EnableLoadingEventHandler EnableLoading { add { EnableLoadingEvent += value; } remove { EnableLoadingEvent -= value; } }
+        public event DisableLoadingEventHandler DisableLoading { add { DisableLoadingEvent += value; } remove { DisableLoadingEvent -= value; } }
+        public event MouseOverColumnEventHandler MouseOverColumn { add { MouseOverColumnEvent += value; } remove { MouseOverColumnEvent -= value; } }
+        public event MouseLeaveColumnEventHandler MouseLeaveColumn { add { MouseLeaveColumnEvent += value; } remove { MouseLeaveColumnEvent -= value; } }
+        public event ExcludeDWChangEventHandler ExcludeDWChang { add { ExcludeDWChangEvent += value; } remove { ExcludeDWChangEvent -= value; } }
+
+        #endregion
+
+        #region variable
+
+        // FlagGetWs is true while no request is pending; FlagGetDay until the day list is asked.
+        private bool FlagGetWs = true;
+        private bool FlagGetDay = true;
+        private bool FlagAddData;
+        private byte bytPage;
+        private bool bLoaded;
+        private bool bIsToDay;
+        private bool bPageChg;
+        private bool bFirstLoad = true;
+        private bool bToolTip = true;
+        private Graphics gDC;
+        private clsGridList.clsGridList oGridVertical;
+        private clsGridList.clsGridList oGridHorizonLeft;
+        private clsGridList.clsGridList oGridHorizonRight;
+        private clsListOfSymbols oListOfSymbol;
+        private clsEncryptDecrypt oEncryptDecrypt = new clsEncryptDecrypt();
+        private TorneRel.Libraries.WebService.wsRef.Service ws = new TorneRel.Libraries.WebService.wsRef.Service();
+        private TorneRel.Libraries.WebService.wsRef.Service wsDay = new TorneRel.Libraries.WebService.wsRef.Service();
+        private clsPermission oPermission = new clsPermission();
+        private string m_KeyAuth = "";
+        private enumCompareAvgType m_CompareAvgType = enumCompareAvgType.Vertical;
+        private enumChgPChgStyle m_ChgPChgVerticalStyle = enumChgPChgStyle.PChg;
+        private enumChgPChgStyle m_ChgPChgHorizontalLeftStyle = enumChgPChgStyle.PChg;
+        private enumChgPChgStyle m_ChgPChgHorizontalRightStyle = enumChgPChgStyle.PChg;
+
+        // The dates of the five pages, today first, as the service gives them.
+        private string[] arrCompareAvgDay = new string[5];
+        // Column widths in percent of the picture width (index 0 unused; columns 1-8 add up to 100),
+        // their minimum widths in pixels, and the format of each column's numbers.
+        private double[] ColWidth = { 0, 6, 15, 15, 15, 12, 11, 11, 15 };
+        private int[] arrMinWidthCol = new int[9];
+        private string[] arrFormatString = new string[9];
+
+        private string m_FontName = "Tahoma";
+        private float m_FontSize = 8.25F;
+        private Color m_BgColor = Color.Black;
+        private Color m_FontColor = Color.White;
+        private Color m_GridColor = Color.FromArgb(64, 64, 64);
+        private Color m_HeaderBgColor = Color.FromArgb(48, 48, 48);
+        private Color m_SortHeaderBgColor = Color.FromArgb(0, 64, 128);
+        private Color m_FontHeaderColor = Color.White;
+        private Color m_UpColor = Color.Lime;
+        private Color m_DownColor = Color.Red;
+        private Color m_NoChgColor = Color.Yellow;
+        private Color m_TextBoxBgColor = Color.White;
+        private Color m_TextBoxFontColor = Color.Black;
+        private Color m_ToolStripBgColor = SystemColors.Control;
+        private Color m_ToolStripFontColor = SystemColors.ControlText;
+
+        #endregion
+
+        #region property
+
+        public string KeyAuth
+        {
+            get { return m_KeyAuth; }
+            set { m_KeyAuth = value; }
+        }
+
+        public enumCompareAvgType CompareAvgType
+        {
+            get { return m_CompareAvgType; }
+            set { m_CompareAvgType = value; }
+        }
+
+        public clsPermission Permission
+        {
+            get { return oPermission; }
+            set { oPermission = value; }
+        }
+
+        public enumPermission DisplayAdvanceMode
+        {
+            get { return oPermission.DisplayAdvanceMode; }
+            set { oPermission.DisplayAdvanceMode = value; }
+        }
+
+        public string CurDate { get; set; } = "";
+        public bool ExcludeDW { get; set; }
+        public string AvgVal5 { get; set; } = "";
+        public string PCMPR { get; set; } = "";
+        public string PBuyVol { get; set; } = "";
+        public string PSellVol { get; set; } = "";
+        public string PChg { get; set; } = "";
+        public string PChgSymbol { get; set; } = "";
+
+        public bool FirstLoad
+        {
+            get { return bFirstLoad; }
+            set { bFirstLoad = value; }
+        }
+
+        public bool ShowToolTip
+        {
+            get { return bToolTip; }
+            set { bToolTip = value; }
+        }
+
+        public Color HeaderBgColor
+        {
+            get { return m_HeaderBgColor; }
+            set { m_HeaderBgColor = value; }
+        }
+
+        public enumChgPChgStyle ChgPChgVerticalStyle
+        {
+            get { return m_ChgPChgVerticalStyle; }
+            set
+            {
+                m_ChgPChgVerticalStyle = value;
+                WriteChgPChgColumn(oGridVertical, value, 0);
+            }
+        }
+
+        public enumChgPChgStyle ChgPChgHorizontalLeftStyle
+        {
+            get { return m_ChgPChgHorizontalLeftStyle; }
+            set
+            {
+                m_ChgPChgHorizontalLeftStyle = value;
+                WriteChgPChgColumn(oGridHorizonLeft, value, 0);
+            }
+        }
+
+        public enumChgPChgStyle ChgPChgHorizontalRightStyle
+        {
+            get { return m_ChgPChgHorizontalRightStyle; }
+            set
+            {
+                m_ChgPChgHorizontalRightStyle = value;
+                WriteChgPChgColumn(oGridHorizonRight, value, 15);
+            }
+        }
 
         #endregion
 

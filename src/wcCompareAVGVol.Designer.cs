@@ -1,4 +1,7 @@
 using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
@@ -6,6 +9,138 @@ namespace prjCompareAVGVol
 {
     public partial class wcCompareAVGVol : System.Windows.Forms.UserControl
     {
+        private PictureBox PictureBox1;
+        private ToolTip ToolTip1;
+        private Timer Timer1;
+        private Panel pnlTopMenu;
+        private ToolStrip tsDay;
+        private ToolStripButton tsbtnPrev;
+        private ToolStripLabel tslblDay;
+        private ToolStripButton tsbtnNext;
+        private CheckBox chbExcludeDW;
+        private Panel pnltsTopMenu;
+        private ToolStrip tsTopMenu;
+        private ToolStripLabel tslblAvgVal5;
+        private ToolStripTextBox tstxtAvgVal5;
+        private ToolStripLabel tslblPCMPR;
+        private ToolStripTextBox tstxtPCMPR;
+        private ToolStripLabel tslblPBuyVol;
+        private ToolStripTextBox tstxtPBuyVol;
+        private ToolStripLabel tslblPSellVol;
+        private ToolStripTextBox tstxtPSellVol;
+        private ToolStripLabel tslblPChg;
+        private ToolStripComboBox tscmbPChg;
+        private ToolStripTextBox tstxtPChg;
+        private ToolStripButton tsbtnGo;
+        private ToolStripSeparator ToolStripSeparator1;
+
+        private void InitializeComponent()
+        {
+            PictureBox1 = new PictureBox();
+            ToolTip1 = new ToolTip();
+            Timer1 = new Timer();
+            pnlTopMenu = new Panel();
+            tsDay = new ToolStrip();
+            tsbtnPrev = new ToolStripButton();
+            tslblDay = new ToolStripLabel();
+            tsbtnNext = new ToolStripButton();
+            chbExcludeDW = new CheckBox();
+            pnltsTopMenu = new Panel();
+            tsTopMenu = new ToolStrip();
+            tslblAvgVal5 = new ToolStripLabel();
+            tstxtAvgVal5 = new ToolStripTextBox();
+            tslblPCMPR = new ToolStripLabel();
+            tstxtPCMPR = new ToolStripTextBox();
+            tslblPBuyVol = new ToolStripLabel();
+            tstxtPBuyVol = new ToolStripTextBox();
+            tslblPSellVol = new ToolStripLabel();
+            tstxtPSellVol = new ToolStripTextBox();
+            tslblPChg = new ToolStripLabel();
+            tscmbPChg = new ToolStripComboBox();
+            tstxtPChg = new ToolStripTextBox();
+            tsbtnGo = new ToolStripButton();
+            ToolStripSeparator1 = new ToolStripSeparator();
+            SuspendLayout();
+            //
+            // PictureBox1
+            //
+            PictureBox1.Dock = DockStyle.Fill;
+            PictureBox1.MouseUp += PictureBox1_MouseUp;
+            PictureBox1.Paint += PictureBox1_Paint;
+            PictureBox1.Resize += PictureBox1_Resize;
+            PictureBox1.MouseDoubleClick += PictureBox1_MouseDoubleClick;
+            PictureBox1.MouseDown += PictureBox1_MouseDown;
+            PictureBox1.MouseMove += PictureBox1_MouseMove;
+            //
+            // ToolTip1: off until the pointer is over a cell
+            //
+            ToolTip1.Active = false;
+            Timer1.Tick += Timer1_Tick;
+            //
+            // tsDay: Prev, the page's day and Next
+            //
+            tsDay.Dock = DockStyle.Left;
+            tsDay.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            tsDay.GripStyle = ToolStripGripStyle.Hidden;
+            tsDay.Items.AddRange(new ToolStripItem[] { tsbtnPrev, tslblDay, tsbtnNext });
+            tsbtnPrev.Text = "< Prev";
+            tsbtnPrev.Click += tsbtnPrev_Click;
+            tslblDay.AutoSize = false;
+            tslblDay.Width = 90;
+            tslblDay.Text = "Trading day";
+            tsbtnNext.Text = "Next >";
+            tsbtnNext.Click += tsbtnNext_Click;
+            //
+            // chbExcludeDW
+            //
+            chbExcludeDW.Dock = DockStyle.Left;
+            chbExcludeDW.Width = 90;
+            chbExcludeDW.Text = "Exclude DW";
+            chbExcludeDW.CheckedChanged += chbExcludeDW_CheckedChanged;
+            //
+            // tsTopMenu: the filters, shown on today's page only
+            //
+            tsTopMenu.Dock = DockStyle.Fill;
+            tsTopMenu.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            tsTopMenu.GripStyle = ToolStripGripStyle.Hidden;
+            tsTopMenu.Items.AddRange(new ToolStripItem[] { tslblAvgVal5, tstxtAvgVal5, tslblPCMPR, tstxtPCMPR, tslblPBuyVol, tstxtPBuyVol, tslblPSellVol, tstxtPSellVol, tslblPChg, tscmbPChg, tstxtPChg, tsbtnGo, ToolStripSeparator1 });
+            tslblAvgVal5.Text = "AvgVal5(M฿)";
+            tslblPCMPR.Text = "%CMPR";
+            tslblPBuyVol.Text = "%BuyVol";
+            tslblPSellVol.Text = "%SellVol";
+            tslblPChg.Text = "%Chg";
+            foreach (ToolStripTextBox oTextBox in new[] { tstxtAvgVal5, tstxtPCMPR, tstxtPBuyVol, tstxtPSellVol, tstxtPChg })
+            {
+                oTextBox.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
+                oTextBox.KeyDown += tstxt_KeyDown;
+                oTextBox.KeyPress += tstxtAvgVal5_KeyPress;
+                oTextBox.Click += tstxtAvgVal5_Click;
+            }
+            tscmbPChg.DropDownStyle = ComboBoxStyle.DropDownList;
+            tscmbPChg.Width = 45;
+            tscmbPChg.SelectedIndexChanged += tscmbPChg_SelectedIndexChanged;
+            tsbtnGo.Text = "Go";
+            tsbtnGo.Click += tsbtnGo_Click;
+            ToolStripSeparator1.Click += ToolStripSeparator1_Click;
+            pnltsTopMenu.Dock = DockStyle.Fill;
+            pnltsTopMenu.Controls.Add(tsTopMenu);
+            //
+            // pnlTopMenu: the controls docked last are laid out first, from the left
+            //
+            pnlTopMenu.Dock = DockStyle.Top;
+            pnlTopMenu.Height = 26;
+            pnlTopMenu.Controls.Add(pnltsTopMenu);
+            pnlTopMenu.Controls.Add(chbExcludeDW);
+            pnlTopMenu.Controls.Add(tsDay);
+            //
+            // wcCompareAVGVol
+            //
+            Controls.Add(PictureBox1);
+            Controls.Add(pnlTopMenu);
+            Size = new System.Drawing.Size(800, 560);
+            ResumeLayout(false);
+        }
+
         private void ClearGrid()
         {
             try
@@ -236,10 +371,16 @@ namespace prjCompareAVGVol
                     {
                         oGridHorizonLeft = new clsGridList.clsGridList();
                         oGridHorizonRight = new clsGridList.clsGridList();
+                        oGridHorizonLeft.MouseOver += oGridHorizonLeft_MouseOver;
+                        oGridHorizonLeft.MouseLeave += oGridHorizonLeft_MouseLeave;
+                        oGridHorizonRight.MouseOver += oGridHorizonRight_MouseOver;
+                        oGridHorizonRight.MouseLeave += oGridHorizonRight_MouseLeave;
                     }
                     else
                     {
                         oGridVertical = new clsGridList.clsGridList();
+                        oGridVertical.MouseOver += oGridVertical_MouseOver;
+                        oGridVertical.MouseLeave += oGridVertical_MouseLeave;
                     }
 
                     chbExcludeDW.Checked = ExcludeDW;
@@ -266,6 +407,7 @@ namespace prjCompareAVGVol
                     SetPermission();
                     DisableAdvanceMode();
 
+                    Get5Day();
                     GetWebService();
                     SetToolTipText();
                 }
@@ -278,6 +420,209 @@ namespace prjCompareAVGVol
                 var localSendErrorMsgEvent = SendErrorMsgEvent;
                 if (localSendErrorMsgEvent != null)
                     localSendErrorMsgEvent("Sub LoadControl", ex.Message);
+            }
+        }
+
+        // The grids of the layout that LoadControl created.
+        private clsGridList.clsGridList[] GetGrids()
+        {
+            return new[] { oGridVertical, oGridHorizonLeft, oGridHorizonRight }.Where(oGrid => oGrid != null).ToArray();
+        }
+
+        private void GetDC()
+        {
+            try
+            {
+                gDC = PictureBox1.CreateGraphics();
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub GetDC", ex.Message);
+            }
+        }
+
+        private void SetarrTextCol()
+        {
+            try
+            {
+                // No. and Symbol hold text and are aligned left; the numbers are aligned right.
+                foreach (clsGridList.clsGridList oGrid in GetGrids())
+                    oGrid.TextCol = new long[] { (long)idx.No, (long)idx.Symbol };
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetarrTextCol", ex.Message);
+            }
+        }
+
+        private void SetMinColumnWidth()
+        {
+            try
+            {
+                arrMinWidthCol = new int[] { 0, 28, 70, 60, 60, 50, 45, 45, 60 };
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetMinColumnWidth", ex.Message);
+            }
+        }
+
+        private void SetFormatString()
+        {
+            try
+            {
+                arrFormatString[(int)idx.AvgVol5] = "#,##0";
+                arrFormatString[(int)idx.TradeVol] = "#,##0";
+                arrFormatString[(int)idx.PCMPR] = "#,##0.00";
+                arrFormatString[(int)idx.Last] = "#,##0.00";
+                arrFormatString[(int)idx.Chg_PChg] = "#,##0.00";
+                arrFormatString[(int)idx.CurVol] = "#,##0";
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetFormatString", ex.Message);
+            }
+        }
+
+        private void SetFontSize()
+        {
+            try
+            {
+                foreach (clsGridList.clsGridList oGrid in GetGrids())
+                    oGrid.Font = new Font(oGrid.Font.FontFamily, m_FontSize);
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetFontSize", ex.Message);
+            }
+        }
+
+        private void SetFontName()
+        {
+            try
+            {
+                foreach (clsGridList.clsGridList oGrid in GetGrids())
+                    oGrid.Font = new Font(m_FontName, oGrid.Font.Size);
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetFontName", ex.Message);
+            }
+        }
+
+        private void SetGridColor()
+        {
+            try
+            {
+                foreach (clsGridList.clsGridList oGrid in GetGrids())
+                {
+                    oGrid.LineColor = m_GridColor;
+                    oGrid.ForeColor = m_FontColor;
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetGridColor", ex.Message);
+            }
+        }
+
+        private void SetBgColor()
+        {
+            try
+            {
+                PictureBox1.BackColor = m_BgColor;
+                foreach (clsGridList.clsGridList oGrid in GetGrids())
+                    oGrid.BackColor = m_BgColor;
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetBgColor", ex.Message);
+            }
+        }
+
+        private void SetTextBoxColor()
+        {
+            try
+            {
+                foreach (ToolStripTextBox oTextBox in new[] { tstxtAvgVal5, tstxtPCMPR, tstxtPBuyVol, tstxtPSellVol, tstxtPChg })
+                {
+                    oTextBox.BackColor = m_TextBoxBgColor;
+                    oTextBox.ForeColor = m_TextBoxFontColor;
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetTextBoxColor", ex.Message);
+            }
+        }
+
+        private void SetToolStripColor()
+        {
+            try
+            {
+                foreach (Control oControl in new Control[] { pnlTopMenu, tsDay, tsTopMenu })
+                {
+                    oControl.BackColor = m_ToolStripBgColor;
+                    oControl.ForeColor = m_ToolStripFontColor;
+                }
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetToolStripColor", ex.Message);
+            }
+        }
+
+        private void SetToolStripRenderMode()
+        {
+            try
+            {
+                tsDay.RenderMode = ToolStripRenderMode.System;
+                tsTopMenu.RenderMode = ToolStripRenderMode.System;
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetToolStripRenderMode", ex.Message);
+            }
+        }
+
+        private void SetToolStripComboBox()
+        {
+            try
+            {
+                // PChgSymbol is set before the selection, so that selecting it sends no request.
+                tscmbPChg.Items.Clear();
+                tscmbPChg.Items.AddRange(new object[] { ">=", "<=" });
+                if (string.IsNullOrEmpty(PChgSymbol))
+                    PChgSymbol = ">=";
+                tscmbPChg.SelectedItem = PChgSymbol;
+            }
+            catch (Exception ex)
+            {
+                var localSendErrorMsgEvent = SendErrorMsgEvent;
+                if (localSendErrorMsgEvent != null)
+                    localSendErrorMsgEvent("Sub SetToolStripComboBox", ex.Message);
             }
         }
 

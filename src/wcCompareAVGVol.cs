@@ -1,8 +1,6 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using TorneRel.Libraries.WebService;
-using TorneRel.Libraries.BroadcastMsg;
-using TorneRel.IntraStock;
 using System;
 using System.Globalization;
 using System.Windows.Forms;
@@ -137,6 +135,79 @@ namespace prjCompareAVGVol
 
 		}
 
+		private void AddDatatoGrid()
+		{
+			try {
+				// Vertical: symbol i at row i + 2. Horizontal: the first 15 in the left grid and the
+				// next 15 in the right grid, each from row 2. At most 30 are shown.
+				int nCount = Math.Min(oListOfSymbol.Symbols.Count, 30);
+				for (int i = 0; i < nCount; i++) {
+					clsGridList.clsGridList oGrid = oGridVertical;
+					long row = i + 2;
+					if (m_CompareAvgType == enumCompareAvgType.Horizontal) {
+						oGrid = i < 15 ? oGridHorizonLeft : oGridHorizonRight;
+						row = i < 15 ? i + 2 : i - 13;
+					}
+					clsSymbol oSymbol = oListOfSymbol.Symbols[i];
+					System.Drawing.Color oColor = m_NoChgColor;
+					if (oSymbol.Chg > 0) {
+						oColor = m_UpColor;
+					} else if (oSymbol.Chg < 0) {
+						oColor = m_DownColor;
+					}
+					oGrid.set_TextMatrix(row, (long)idx.Symbol, oSymbol.Symbol);
+					oGrid.set_TextMatrix(row, (long)idx.AvgVol5, Strings.Format(oSymbol.AvgVol5, arrFormatString[(int)idx.AvgVol5]));
+					oGrid.set_TextMatrix(row, (long)idx.TradeVol, Strings.Format(oSymbol.TradeVol, arrFormatString[(int)idx.TradeVol]));
+					oGrid.set_TextMatrix(row, (long)idx.PCMPR, Strings.Format(oSymbol.PCMPR, arrFormatString[(int)idx.PCMPR]));
+					oGrid.set_TextMatrix(row, (long)idx.Last, Strings.Format(oSymbol.Last, arrFormatString[(int)idx.Last]));
+					oGrid.set_TextMatrix(row, (long)idx.CurVol, Strings.Format(oSymbol.AccVol, arrFormatString[(int)idx.CurVol]));
+					oGrid.set_ForeColorMatrix(row, (long)idx.Symbol, oColor);
+					oGrid.set_ForeColorMatrix(row, (long)idx.Last, oColor);
+					oGrid.set_ForeColorMatrix(row, (long)idx.Chg_PChg, oColor);
+				}
+				if (m_CompareAvgType == enumCompareAvgType.Vertical) {
+					WriteChgPChgColumn(oGridVertical, m_ChgPChgVerticalStyle, 0);
+				} else {
+					WriteChgPChgColumn(oGridHorizonLeft, m_ChgPChgHorizontalLeftStyle, 0);
+					WriteChgPChgColumn(oGridHorizonRight, m_ChgPChgHorizontalRightStyle, 15);
+				}
+			} catch (Exception ex) {
+				ProjectData.SetProjectError(ex);
+				Exception oEx = ex;
+				if (SendErrorMsgEvent != null)
+					SendErrorMsgEvent("Sub AddDatatoGrid", oEx.Message);
+				ProjectData.ClearProjectError();
+			}
+		}
+
+		/// <summary>
+		/// Writes column 7 of a grid as Chg or %Chg: the header and every filled row, whose
+		/// symbol is nFirst + row - 2 in the list, then repaints.
+		/// </summary>
+		private void WriteChgPChgColumn(clsGridList.clsGridList oGrid, enumChgPChgStyle eStyle, int nFirst)
+		{
+			try {
+				if (oGrid == null) {
+					return;
+				}
+				oGrid.set_TextMatrix(1L, (long)idx.Chg_PChg, eStyle == enumChgPChgStyle.Chg ? "Chg" : "%Chg");
+				for (int row = 2; row <= oGrid.Rows; row++) {
+					if (oGrid.get_TextMatrix(row, (long)idx.Symbol) != "") {
+						clsSymbol oSymbol = oListOfSymbol.Symbols[nFirst + row - 2];
+						double nValue = eStyle == enumChgPChgStyle.Chg ? oSymbol.Chg : oSymbol.PChg;
+						oGrid.set_TextMatrix(row, (long)idx.Chg_PChg, Strings.Format(nValue, arrFormatString[(int)idx.Chg_PChg]));
+					}
+				}
+				PictureBox1.Refresh();
+			} catch (Exception ex) {
+				ProjectData.SetProjectError(ex);
+				Exception oEx = ex;
+				if (SendErrorMsgEvent != null)
+					SendErrorMsgEvent("Sub WriteChgPChgColumn", oEx.Message);
+				ProjectData.ClearProjectError();
+			}
+		}
+
 		public wcCompareAVGVol()
 		{
 			Load += wcCompareAVGVol_Load;
@@ -145,6 +216,8 @@ namespace prjCompareAVGVol
 				//This call is required by the Windows Form Designer.
 				InitializeComponent();
 				oListOfSymbol = new clsListOfSymbols();
+				ws.ReturnValueCompleted += ws_ReturnValueCompleted;
+				wsDay.ReturnValueCompleted += wsDay_ReturnValueCompleted;
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
 				Exception oEx = ex;
@@ -504,6 +577,37 @@ namespace prjCompareAVGVol
 				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
 					SendErrorMsgEvent("Sub SetHeadGrid", oEx.Message);
+				ProjectData.ClearProjectError();
+			}
+		}
+
+		private void PaintHeader(string strHeader)
+		{
+			try {
+				tslblDay.Text = strHeader;
+			} catch (Exception ex) {
+				ProjectData.SetProjectError(ex);
+				Exception oEx = ex;
+				if (SendErrorMsgEvent != null)
+					SendErrorMsgEvent("Sub PaintHeader", oEx.Message);
+				ProjectData.ClearProjectError();
+			}
+		}
+
+		/// <summary>
+		/// "Show" makes column 8 (CurrentVol) visible in the layout's grids; "Hide" hides it.
+		/// </summary>
+		private void SetHideColumn(string strMode)
+		{
+			try {
+				foreach (clsGridList.clsGridList oGrid in GetGrids()) {
+					oGrid.set_ColumnVisible((long)idx.CurVol, strMode == "Show");
+				}
+			} catch (Exception ex) {
+				ProjectData.SetProjectError(ex);
+				Exception oEx = ex;
+				if (SendErrorMsgEvent != null)
+					SendErrorMsgEvent("Sub SetHideColumn", oEx.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
