@@ -133,7 +133,8 @@ namespace clsGridList
                     if (ColumnHeaderVisible)
                     {
                         var oHeader = new RectangleF(x, TopPos, m_Columns[c - 1].Width, RowHeight);
-                        g.DrawString(m_Columns[c - 1].Caption, Font, oFore, oHeader, CellFormat(c));
+                        using (StringFormat oFormat = CellFormat(c))
+                            g.DrawString(m_Columns[c - 1].Caption, Font, oFore, oHeader, oFormat);
                         g.DrawRectangle(oLine, oHeader.X, oHeader.Y, oHeader.Width, oHeader.Height);
                     }
                 }
@@ -164,16 +165,18 @@ namespace clsGridList
             using (var oFore = new SolidBrush(get_ForeColorMatrix(Row, Col)))
             using (var oLine = new Pen(LineColor))
             using (var oFont = new Font(Font, oCell.Bold ? FontStyle.Bold : FontStyle.Regular))
+            using (StringFormat oFormat = CellFormat((int)Col))
             {
                 g.FillRectangle(oBack, oRect);
-                g.DrawString(oCell.Text, oFont, oFore, oRect, CellFormat((int)Col));
+                g.DrawString(oCell.Text, oFont, oFore, oRect, oFormat);
                 if (oCell.Underline)
                 {
                     // Drawn as a line under the text, since not every GDI+ underlines a font.
                     SizeF oText = g.MeasureString(oCell.Text, oFont);
                     float x0 = TextCol.Contains(Col) ? oRect.X : oRect.Right - oText.Width;
                     float y0 = oRect.Y + (oRect.Height + oText.Height) / 2 - 2;
-                    g.DrawLine(new Pen(oFore), x0, y0, Math.Min(x0 + oText.Width, oRect.Right), y0);
+                    using (var oUnderline = new Pen(oFore))
+                        g.DrawLine(oUnderline, x0, y0, Math.Min(x0 + oText.Width, oRect.Right), y0);
                 }
                 g.DrawRectangle(oLine, oRect.X, oRect.Y, oRect.Width, oRect.Height);
             }
