@@ -132,8 +132,7 @@ namespace prjCompareAVGVol.Tests
         {
             using (var oHost = new Host())
             {
-                var oSymbol = oHost.Control.GetType().GetField("oListOfSymbol", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                clsSymbol oFirst = ((clsListOfSymbols)oSymbol.GetValue(oHost.Control)).Symbols[0];
+                clsSymbol oFirst = oHost.Get<clsListOfSymbols>("oListOfSymbol").Symbols[0];
                 oHost.Mouse("OnMouseUp", 1, 7);
                 Assert.Equal("Chg", oHost.Grid().get_TextMatrix(1, 7));
                 Assert.Equal(oFirst.Chg.ToString("#,##0.00"), oHost.Grid().get_TextMatrix(2, 7));
