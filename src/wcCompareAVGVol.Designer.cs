@@ -295,12 +295,14 @@ namespace prjCompareAVGVol
             {
                 if (arrCompareAvgDay is object && arrCompareAvgDay.Length >= 1)
                 {
+                    // The pages are the days the service gave; the array's other entries stay empty.
+                    int nDay = arrCompareAvgDay.Count(strDay => !string.IsNullOrEmpty(strDay));
                     if (bytPage == 0)
                     {
                         tsbtnNext.Enabled = false;
-                        tsbtnPrev.Enabled = true;
+                        tsbtnPrev.Enabled = nDay > 1;
                     }
-                    else if (bytPage == Conversions.ToDouble(arrCompareAvgDay.Length) - 1)
+                    else if (bytPage == nDay - 1)
                     {
                         tsbtnNext.Enabled = true;
                         tsbtnPrev.Enabled = false;
