@@ -228,8 +228,7 @@ namespace prjCompareAVGVol {
                 // Sets and clears the VB error state so Err stays consistent; the message is
                 // forwarded to the host if anyone listens.
                 ProjectData.SetProjectError(ex);
-                Exception exception1 = ex;
-                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub SetTextBoxFocus", exception1.Message);
+                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub SetTextBoxFocus", ex.Message);
                 ProjectData.ClearProjectError();
             }
         }
@@ -264,8 +263,7 @@ namespace prjCompareAVGVol {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception1 = ex;
-                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub Timer1_Tick ", exception1.Message);
+                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub Timer1_Tick ", ex.Message);
                 ProjectData.ClearProjectError();
             }
         }
@@ -287,8 +285,7 @@ namespace prjCompareAVGVol {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception1 = ex;
-                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub chbExcludeDW_CheckedChanged ", exception1.Message);
+                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub chbExcludeDW_CheckedChanged ", ex.Message);
                 ProjectData.ClearProjectError();
             }
         }
@@ -311,8 +308,7 @@ namespace prjCompareAVGVol {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception1 = ex;
-                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub tscmbPChg_SelectedIndexChanged ", exception1.Message);
+                if (SendErrorMsgEvent != null) SendErrorMsgEvent("Sub tscmbPChg_SelectedIndexChanged ", ex.Message);
                 ProjectData.ClearProjectError();
             }
         }

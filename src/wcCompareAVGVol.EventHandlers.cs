@@ -81,11 +81,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub PictureBox1_MouseUp", ex2.Message);
+					sendErrorMsgEvent("Sub PictureBox1_MouseUp", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -123,11 +122,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub PictureBox1_Paint", ex2.Message);
+					sendErrorMsgEvent("Sub PictureBox1_Paint", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -194,7 +192,6 @@ namespace prjCompareAVGVol
 							catch (Exception ex)
 							{
 								ProjectData.SetProjectError(ex);
-								Exception ex2 = ex;
 								ProjectData.ClearProjectError();
 							}
 							withBlock = null;
@@ -226,11 +223,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex3 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub ws_ReturnValueCompleted", ex3.Message);
+					sendErrorMsgEvent("Sub ws_ReturnValueCompleted", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -290,11 +286,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub SetChgPChgStyleToDefault", ex2.Message);
+					sendErrorMsgEvent("Sub SetChgPChgStyleToDefault", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -334,11 +329,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub tsbtnPrev_Click", ex2.Message);
+					sendErrorMsgEvent("Sub tsbtnPrev_Click", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -379,11 +373,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub tsbtnNext_Click", ex2.Message);
+					sendErrorMsgEvent("Sub tsbtnNext_Click", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -418,11 +411,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub wsDay_ReturnValueCompleted", ex2.Message);
+					sendErrorMsgEvent("Sub wsDay_ReturnValueCompleted", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -470,11 +462,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub oGridVertical_MouseLeave", ex2.Message);
+					sendErrorMsgEvent("Sub oGridVertical_MouseLeave", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -566,11 +557,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub oGridVertical_MouseOver", ex2.Message);
+					sendErrorMsgEvent("Sub oGridVertical_MouseOver", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -614,11 +604,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub oGridHorizonLeft_MouseLeave", ex2.Message);
+					sendErrorMsgEvent("Sub oGridHorizonLeft_MouseLeave", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -710,11 +699,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub oGridHorizonLeft_MouseOver", ex2.Message);
+					sendErrorMsgEvent("Sub oGridHorizonLeft_MouseOver", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -758,11 +746,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub oGridHorizonRight_MouseLeave", ex2.Message);
+					sendErrorMsgEvent("Sub oGridHorizonRight_MouseLeave", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}
@@ -854,11 +841,10 @@ namespace prjCompareAVGVol
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				wcCompareAVGVol.SendErrorMsgEventHandler sendErrorMsgEvent = SendErrorMsgEvent;
 				if (sendErrorMsgEvent != null)
 				{
-					sendErrorMsgEvent("Sub oGridHorizonRight_MouseOver", ex2.Message);
+					sendErrorMsgEvent("Sub oGridHorizonRight_MouseOver", ex.Message);
 				}
 				ProjectData.ClearProjectError();
 			}

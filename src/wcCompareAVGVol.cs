@@ -127,9 +127,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub DrawGrid", oEx.Message);
+					SendErrorMsgEvent("Sub DrawGrid", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 
@@ -173,9 +172,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub AddDatatoGrid", oEx.Message);
+					SendErrorMsgEvent("Sub AddDatatoGrid", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -201,9 +199,8 @@ namespace prjCompareAVGVol
 				PictureBox1.Refresh();
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub WriteChgPChgColumn", oEx.Message);
+					SendErrorMsgEvent("Sub WriteChgPChgColumn", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -220,9 +217,8 @@ namespace prjCompareAVGVol
 				wsDay.ReturnValueCompleted += wsDay_ReturnValueCompleted;
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub New", oEx.Message);
+					SendErrorMsgEvent("Sub New", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -303,9 +299,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Function GetDateTime", oEx.Message);
+					SendErrorMsgEvent("Function GetDateTime", ex.Message);
 				ProjectData.ClearProjectError();
 				// On an unexpected error, the trimmed input is returned as the date, and bIsToDay
 				// keeps whatever value it had before.
@@ -351,9 +346,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub InitialCondition", oEx.Message);
+					SendErrorMsgEvent("Sub InitialCondition", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -397,9 +391,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub SetValueToTextBox", oEx.Message);
+					SendErrorMsgEvent("Sub SetValueToTextBox", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -480,9 +473,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub CheckIsValidInputParam", oEx.Message);
+					SendErrorMsgEvent("Sub CheckIsValidInputParam", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 			return IsValid;
@@ -497,9 +489,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub SetValueComboBoxPChgSymbol", oEx.Message);
+					SendErrorMsgEvent("Sub SetValueComboBoxPChgSymbol", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -547,9 +538,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub GetWebService", oEx.Message);
+					SendErrorMsgEvent("Sub GetWebService", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -574,9 +564,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub SetHeadGrid", oEx.Message);
+					SendErrorMsgEvent("Sub SetHeadGrid", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -587,9 +576,8 @@ namespace prjCompareAVGVol
 				tslblDay.Text = strHeader;
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub PaintHeader", oEx.Message);
+					SendErrorMsgEvent("Sub PaintHeader", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -605,9 +593,8 @@ namespace prjCompareAVGVol
 				}
 			} catch (Exception ex) {
 				ProjectData.SetProjectError(ex);
-				Exception oEx = ex;
 				if (SendErrorMsgEvent != null)
-					SendErrorMsgEvent("Sub SetHideColumn", oEx.Message);
+					SendErrorMsgEvent("Sub SetHideColumn", ex.Message);
 				ProjectData.ClearProjectError();
 			}
 		}
