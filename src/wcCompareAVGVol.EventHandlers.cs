@@ -147,12 +147,11 @@ namespace prjCompareAVGVol
 				if (Operators.CompareString(results, "", false) != 0 && Strings.InStr(results.ToUpper(), "ERROR", Constants.vbBinaryCompare) <= 0)
 				{
 					string[] arrSplitData = Strings.Split(results, "|", -1, Constants.vbBinaryCompare);
-					byte i0 = 0;
 					// The loop counter is a byte with checked arithmetic, so a result with more
 					// than 256 records throws OverflowException. That exception lands in the outer
 					// catch.
 					byte n = checked((byte) (arrSplitData.Length - 1));
-					for (i = i0; i <= n; i = checked((byte) (i + 1)))
+					for (i = 0; i <= n; i = checked((byte) (i + 1)))
 					{
 						if (Operators.CompareString(arrSplitData[i], "", false) != 0)
 						{
@@ -161,40 +160,38 @@ namespace prjCompareAVGVol
 							// Each record is ';'-separated. Position matters: 0 is the symbol, 1
 							// to 9 are required, and 10 to 17 are read only when present.
 							o = Strings.Split(arrSplitData[i], ";", -1, Constants.vbBinaryCompare);
-							clsSymbol withBlock = oSymbol;
 							// No is 1-based and follows the position in the reply. Skipped empty
 							// records still use up a number.
-							withBlock.No = i + 1;
-							withBlock.Symbol = Conversions.ToString(this.oEncryptDecrypt.Decode(o[0]));
-							withBlock.AvgVol5 = Conversions.ToDouble(mdlFunctions.ChkVal(o[1]));
-							withBlock.TradeVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[2]));
-							withBlock.PCMPR = Conversions.ToDouble(mdlFunctions.ChkVal(o[3]));
-							withBlock.Last = Conversions.ToDouble(mdlFunctions.ChkVal(o[4]));
-							withBlock.Chg = Conversions.ToDouble(mdlFunctions.ChkVal(o[5]));
-							withBlock.AccVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[6]));
-							withBlock.BoardLot = Conversions.ToInteger(mdlFunctions.ChkVal(o[7]));
-							withBlock.Ceiling = Conversions.ToDouble(mdlFunctions.ChkVal(o[8]));
-							withBlock.Floor = Conversions.ToDouble(mdlFunctions.ChkVal(o[9]));
+							oSymbol.No = i + 1;
+							oSymbol.Symbol = Conversions.ToString(this.oEncryptDecrypt.Decode(o[0]));
+							oSymbol.AvgVol5 = Conversions.ToDouble(mdlFunctions.ChkVal(o[1]));
+							oSymbol.TradeVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[2]));
+							oSymbol.PCMPR = Conversions.ToDouble(mdlFunctions.ChkVal(o[3]));
+							oSymbol.Last = Conversions.ToDouble(mdlFunctions.ChkVal(o[4]));
+							oSymbol.Chg = Conversions.ToDouble(mdlFunctions.ChkVal(o[5]));
+							oSymbol.AccVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[6]));
+							oSymbol.BoardLot = Conversions.ToInteger(mdlFunctions.ChkVal(o[7]));
+							oSymbol.Ceiling = Conversions.ToDouble(mdlFunctions.ChkVal(o[8]));
+							oSymbol.Floor = Conversions.ToDouble(mdlFunctions.ChkVal(o[9]));
 							// Fields 10 to 17 are optional. If a record stops early, its index
 							// error is swallowed here, so the symbol is still added with fields 0
 							// to 9 filled. Fields after the missing one keep their default values.
 							try
 							{
-								withBlock.Prev = Conversions.ToDouble(mdlFunctions.ChkVal(o[10]));
-								withBlock.IPO = Conversions.ToDouble(mdlFunctions.ChkVal(o[11]));
-								withBlock.PChg = Conversions.ToDouble(mdlFunctions.ChkVal(o[12]));
-								withBlock.AvgVal5 = Conversions.ToDouble(mdlFunctions.ChkVal(o[13]));
-								withBlock.BuyVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[14]));
-								withBlock.PBuyVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[15]));
-								withBlock.SellVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[16]));
-								withBlock.PSellVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[17]));
+								oSymbol.Prev = Conversions.ToDouble(mdlFunctions.ChkVal(o[10]));
+								oSymbol.IPO = Conversions.ToDouble(mdlFunctions.ChkVal(o[11]));
+								oSymbol.PChg = Conversions.ToDouble(mdlFunctions.ChkVal(o[12]));
+								oSymbol.AvgVal5 = Conversions.ToDouble(mdlFunctions.ChkVal(o[13]));
+								oSymbol.BuyVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[14]));
+								oSymbol.PBuyVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[15]));
+								oSymbol.SellVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[16]));
+								oSymbol.PSellVol = Conversions.ToDouble(mdlFunctions.ChkVal(o[17]));
 							}
 							catch (Exception ex)
 							{
 								ProjectData.SetProjectError(ex);
 								ProjectData.ClearProjectError();
 							}
-							withBlock = null;
 							this.oListOfSymbol.Symbols.Add(oSymbol);
 							// A symbol that appears twice makes this Add throw. The outer catch
 							// then reports it, the remaining records are not read, and
@@ -400,9 +397,8 @@ namespace prjCompareAVGVol
 					// More entries than the array holds throw, and the catch reports it. An empty
 					// result leaves the array unchanged.
 					arrSplitData = Strings.Split(results, ";", -1, Constants.vbBinaryCompare);
-					byte i0 = 0;
 					byte n = checked((byte) (arrSplitData.Length - 1));
-					for (i = i0; i <= n; i = checked((byte) (i + 1)))
+					for (i = 0; i <= n; i = checked((byte) (i + 1)))
 					{
 						arrCompareAvgDay[i] = arrSplitData[i];
 					}

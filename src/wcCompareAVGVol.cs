@@ -48,12 +48,10 @@ namespace prjCompareAVGVol
 							oGridHorizon.set_TextMatrix(1L, 8L, "CurrentVol");
 							oGridHorizon.set_TextUnderlineMatrix(1L, 7L, true);
 
-							int ColLoopStart = 1;
-
 							// The loop relies on ColWidth having at least 9 entries, with index 0
 							// unused, since columns 1 to 8 index it directly.
 							byte totalcol2 = checked((byte)(unchecked(ColWidth.Length) - 1));
-							for (byte i = (byte)ColLoopStart; i <= totalcol2; i++) {
+							for (byte i = 1; i <= totalcol2; i++) {
 								oGridHorizon.set_ForeColorMatrix(1L, i, m_FontHeaderColor);
 								oGridHorizon.set_FontBoldMatrix(1L, i, true);
 								// Column 5 (%CMPR) gets the sort header colour; the other columns
@@ -101,10 +99,8 @@ namespace prjCompareAVGVol
 						oGridVertical.set_TextMatrix(1L, 8L, "CurentVol");
 						oGridVertical.set_TextUnderlineMatrix(1L, 7L, true);
 
-						int ColLoopStart1 = 1;
-
 						byte totalcol = checked((byte)(unchecked(ColWidth.Length) - 1));
-						for (byte f = (byte)ColLoopStart1; f <= totalcol; f++) {
+						for (byte f = 1; f <= totalcol; f++) {
 							oGridVertical.set_ForeColorMatrix(1L, f, m_FontHeaderColor);
 							oGridVertical.set_FontBoldMatrix(1L, f, true);
 							if (f != 5) {
