@@ -320,13 +320,13 @@ namespace prjCompareAVGVol {
             {
                 // Only digits, one '.', one '-', backspace (char 8) and Enter (char 13) are let
                 // through; every other key is swallowed by setting Handled.
-                chrAry = new char[14] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', '.', '-', System.Convert.ToChar(8), System.Convert.ToChar(13) };
+                chrAry = new char[14] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', '.', '-', '\b', '\r' };
 
                 if (Array.IndexOf(chrAry, e.KeyChar) != -1)
                 {
                     // A second '.' is rejected once the text already holds one, but a '.' pasted
                     // or typed anywhere still passes this check only on the first.
-                    if ((Operators.CompareString(Conversions.ToString(e.KeyChar), ".", false) == 0) && (Strings.InStr(((ToolStripTextBox)sender).Text, ".", CompareMethod.Text) > 0))
+                    if ((e.KeyChar == '.') && (Strings.InStr(((ToolStripTextBox)sender).Text, ".", CompareMethod.Text) > 0))
                     {
                         e.Handled = true;
                         return;
@@ -334,14 +334,14 @@ namespace prjCompareAVGVol {
 
                     // Same rule for '-': a second minus is blocked, though the position of the
                     // first is not checked, so "5-" can be typed.
-                    if ((Operators.CompareString(Conversions.ToString(e.KeyChar), "-", false) == 0) && (Strings.InStr(((ToolStripTextBox)sender).Text, "-", CompareMethod.Text) > 0))
+                    if ((e.KeyChar == '-') && (Strings.InStr(((ToolStripTextBox)sender).Text, "-", CompareMethod.Text) > 0))
                     {
                         e.Handled = true;
                         return;
                     }
 
                     // Enter runs the Go button handler directly, passing a null EventArgs.
-                    if (e.KeyChar == System.Convert.ToChar(13)) tsbtnGo_Click(tsbtnGo, null);
+                    if (e.KeyChar == '\r') tsbtnGo_Click(tsbtnGo, null);
 
                 }
                 else

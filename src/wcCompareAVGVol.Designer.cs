@@ -243,8 +243,8 @@ namespace prjCompareAVGVol
                             for (byte i1 = 1, loopTo = (byte)(ColWidth.Length - 1); i1 <= loopTo; i1++)
                             {
                                 nPixel = Math.Round(ColWidth[i1] * PictureBox1.Width / 100d);
-                                if (nPixel < Conversions.ToDouble(arrMinWidthCol[i1]))
-                                    nPixel = Conversions.ToDouble(arrMinWidthCol[i1]);
+                                if (nPixel < arrMinWidthCol[i1])
+                                    nPixel = arrMinWidthCol[i1];
                                 oGridVertical.set_ColumnWidth(i1, System.Convert.ToInt64(Math.Round(nPixel)));
                             }
 
@@ -264,8 +264,8 @@ namespace prjCompareAVGVol
                                 for (i = 1, loopTo1 = (byte)(ColWidth.Length - 1); i <= loopTo1; i++)
                                 {
                                     nPixel = Math.Round(ColWidth[i] * PictureBox1.Width / 100d) / 2d;
-                                    if (nPixel < Conversions.ToDouble(arrMinWidthCol[i]))
-                                        nPixel = Conversions.ToDouble(arrMinWidthCol[i]);
+                                    if (nPixel < arrMinWidthCol[i])
+                                        nPixel = arrMinWidthCol[i];
                                     oGridHorizonLeft.set_ColumnWidth(i, System.Convert.ToInt64(Math.Round(nPixel)));
                                     oGridHorizonRight.set_ColumnWidth(i, System.Convert.ToInt64(Math.Round(nPixel)));
                                     GetDC();
@@ -646,11 +646,11 @@ namespace prjCompareAVGVol
                     if (Information.IsNumeric(PChg) && Conversions.ToDouble(PChg) > Conversions.ToDouble(Permission.MaxPChg))
                         PChg = Permission.MaxPChg;
                     if (Information.IsNumeric(PBuyVol) && Conversions.ToDouble(PBuyVol) > 100d)
-                        PBuyVol = Conversions.ToString(100);
+                        PBuyVol = "100";
                     if (Information.IsNumeric(AvgVal5) && Conversions.ToDouble(AvgVal5) > Conversions.ToDouble(Permission.MaxAvgVal5))
                         AvgVal5 = Permission.MaxAvgVal5;
                     if (Information.IsNumeric(PSellVol) && Conversions.ToDouble(PSellVol) > 100d)
-                        PSellVol = Conversions.ToString(100);
+                        PSellVol = "100";
                 }
 
                 tstxtPChg.Text = PChg;

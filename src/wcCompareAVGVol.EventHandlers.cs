@@ -24,7 +24,7 @@ namespace prjCompareAVGVol
 				long Row;
 				if (m_CompareAvgType == enumCompareAvgType.Vertical && oGridVertical != null)
 				{
-					if (oGridVertical.OnMouseDown((float)e.X, (float)e.Y))
+					if (oGridVertical.OnMouseDown(e.X, e.Y))
 					{
 						Row = oGridVertical.RowSel;
 						Col = oGridVertical.ColSel;
@@ -43,7 +43,7 @@ namespace prjCompareAVGVol
 						}
 					}
 				}
-				else if (m_CompareAvgType == enumCompareAvgType.Horizontal && oGridHorizonRight != null && oGridHorizonLeft != null && oGridHorizonLeft.OnMouseDown((float)e.X, (float)e.Y) && Conversions.ToDouble(Operators.ConcatenateObject(e.X, "")) <= (double)oGridHorizonLeft.Width)
+				else if (m_CompareAvgType == enumCompareAvgType.Horizontal && oGridHorizonRight != null && oGridHorizonLeft != null && oGridHorizonLeft.OnMouseDown(e.X, e.Y) && e.X <= oGridHorizonLeft.Width)
 				{
 					Row = oGridHorizonLeft.RowSel;
 					Col = oGridHorizonLeft.ColSel;
@@ -61,7 +61,7 @@ namespace prjCompareAVGVol
 				}
 				// This is not an else branch. The right grid is hit-tested even when the left grid
 				// already handled the point.
-				if (m_CompareAvgType == enumCompareAvgType.Horizontal && oGridHorizonRight != null && oGridHorizonLeft != null && oGridHorizonRight.OnMouseDown((float)e.X, (float)e.Y) && Conversions.ToDouble(Operators.ConcatenateObject(e.X, "")) >= (double)oGridHorizonRight.LeftPos)
+				if (m_CompareAvgType == enumCompareAvgType.Horizontal && oGridHorizonRight != null && oGridHorizonLeft != null && oGridHorizonRight.OnMouseDown(e.X, e.Y) && e.X >= oGridHorizonRight.LeftPos)
 				{
 					Row = oGridHorizonRight.RowSel;
 					Col = oGridHorizonRight.ColSel;

@@ -18,7 +18,7 @@ namespace prjCompareAVGVol
 					case enumCompareAvgType.Horizontal:
 						byte col = 0;
 						do {
-							clsGridList.clsGridList oGridHorizon = default(clsGridList.clsGridList);
+							clsGridList.clsGridList oGridHorizon;
 
 							if (col == 0) {
 								oGridHorizon = oGridHorizonLeft;
@@ -28,7 +28,7 @@ namespace prjCompareAVGVol
 							// The left grid starts at x 0 and the right grid at half the picture
 							// box width. Each half gets ColWidth percentages scaled to half the
 							// width, so with a width of 800 and ColWidth 10, a column is 40 px.
-							oGridHorizon.LeftPos = checked((long)Math.Round(Math.Round(Conversions.ToDouble(col * 50 * PictureBox1.Width / 100.0))));
+							oGridHorizon.LeftPos = checked((long)Math.Round(col * 50 * PictureBox1.Width / 100.0));
 
 							byte totalCol = 1;
 							do {
@@ -50,7 +50,7 @@ namespace prjCompareAVGVol
 
 							// The loop relies on ColWidth having at least 9 entries, with index 0
 							// unused, since columns 1 to 8 index it directly.
-							byte totalcol2 = checked((byte)(unchecked(ColWidth.Length) - 1));
+							byte totalcol2 = checked((byte)(ColWidth.Length - 1));
 							for (byte i = 1; i <= totalcol2; i++) {
 								oGridHorizon.set_ForeColorMatrix(1L, i, m_FontHeaderColor);
 								oGridHorizon.set_FontBoldMatrix(1L, i, true);
@@ -99,7 +99,7 @@ namespace prjCompareAVGVol
 						oGridVertical.set_TextMatrix(1L, 8L, "CurentVol");
 						oGridVertical.set_TextUnderlineMatrix(1L, 7L, true);
 
-						byte totalcol = checked((byte)(unchecked(ColWidth.Length) - 1));
+						byte totalcol = checked((byte)(ColWidth.Length - 1));
 						for (byte f = 1; f <= totalcol; f++) {
 							oGridVertical.set_ForeColorMatrix(1L, f, m_FontHeaderColor);
 							oGridVertical.set_FontBoldMatrix(1L, f, true);
