@@ -151,7 +151,7 @@ namespace prjCompareAVGVol
                     {
                         case enumCompareAvgType.Vertical:
                             {
-                                oGridVertical.set_TextMatrix(1, 7, "%Chg");
+                                oGridVertical.set_TextMatrix(1, (long)idx.Chg_PChg, "%Chg");
                                 for (byte i = 2, loopTo = (byte)oGridVertical.Rows; i <= loopTo; i++)
                                 {
                                     for (byte j = 2, loopTo1 = (byte)(ColWidth.Length - 1); j <= loopTo1; j++)
@@ -166,8 +166,8 @@ namespace prjCompareAVGVol
 
                         case enumCompareAvgType.Horizontal:
                             {
-                                oGridHorizonLeft.set_TextMatrix(1, 7, "%Chg");
-                                oGridHorizonRight.set_TextMatrix(1, 7, "%Chg");
+                                oGridHorizonLeft.set_TextMatrix(1, (long)idx.Chg_PChg, "%Chg");
+                                oGridHorizonRight.set_TextMatrix(1, (long)idx.Chg_PChg, "%Chg");
                                 for (byte i = 2, loopTo2 = (byte)oGridHorizonLeft.Rows; i <= loopTo2; i++)
                                 {
                                     for (byte j = 2, loopTo3 = (byte)(ColWidth.Length - 1); j <= loopTo3; j++)
@@ -816,9 +816,9 @@ namespace prjCompareAVGVol
                                     sSymbol = oSymbol.Symbol;
                                     if (string.Compare(sSymbol, "") != 0)
                                     {
-                                        if ((c == 6 || c == 7) && bIsToDay)
+                                        if ((c == (long)idx.Last || c == (long)idx.Chg_PChg) && bIsToDay)
                                         {
-                                            if (c == 7 && ChgPChgVerticalStyle == enumChgPChgStyle.PChg)
+                                            if (c == (long)idx.Chg_PChg && ChgPChgVerticalStyle == enumChgPChgStyle.PChg)
                                                 return;
                                             var localDoubleClickColumnEvent = DoubleClickColumnEvent;
                                             if (localDoubleClickColumnEvent != null)
@@ -842,9 +842,9 @@ namespace prjCompareAVGVol
                                     sSymbol = oSymbol.Symbol;
                                     if (string.Compare(sSymbol, "") != 0)
                                     {
-                                        if ((c == 6 || c == 7) && bIsToDay)
+                                        if ((c == (long)idx.Last || c == (long)idx.Chg_PChg) && bIsToDay)
                                         {
-                                            if (c == 7 && ChgPChgHorizontalLeftStyle == enumChgPChgStyle.PChg)
+                                            if (c == (long)idx.Chg_PChg && ChgPChgHorizontalLeftStyle == enumChgPChgStyle.PChg)
                                                 return;
                                             var localDoubleClickColumnEvent = DoubleClickColumnEvent;
                                             if (localDoubleClickColumnEvent != null)
@@ -868,9 +868,9 @@ namespace prjCompareAVGVol
                                     sSymbol = oSymbol.Symbol;
                                     if (string.Compare(sSymbol, "") != 0)
                                     {
-                                        if ((c == 6 || c == 7) && bIsToDay)
+                                        if ((c == (long)idx.Last || c == (long)idx.Chg_PChg) && bIsToDay)
                                         {
-                                            if (c == 7 && ChgPChgHorizontalRightStyle == enumChgPChgStyle.PChg)
+                                            if (c == (long)idx.Chg_PChg && ChgPChgHorizontalRightStyle == enumChgPChgStyle.PChg)
                                                 return;
                                             var localDoubleClickColumnEvent = DoubleClickColumnEvent;
                                             if (localDoubleClickColumnEvent != null)

@@ -30,7 +30,7 @@ namespace prjCompareAVGVol
 						Col = oGridVertical.ColSel;
 						// Only the header cell at row 1, column 7 swaps between Chg and %Chg. It
 						// does so only on page 0, the current day.
-						if (Row == 1L && Col == 7L && bytPage == 0)
+						if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 						{
 							if (ChgPChgVerticalStyle == enumChgPChgStyle.Chg)
 							{
@@ -47,7 +47,7 @@ namespace prjCompareAVGVol
 				{
 					Row = oGridHorizonLeft.RowSel;
 					Col = oGridHorizonLeft.ColSel;
-					if (Row == 1L && Col == 7L && bytPage == 0)
+					if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 					{
 						if (ChgPChgHorizontalLeftStyle == enumChgPChgStyle.Chg)
 						{
@@ -65,7 +65,7 @@ namespace prjCompareAVGVol
 				{
 					Row = oGridHorizonRight.RowSel;
 					Col = oGridHorizonRight.ColSel;
-					if (Row == 1L && Col == 7L && bytPage == 0)
+					if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 					{
 						if (ChgPChgHorizontalRightStyle == enumChgPChgStyle.Chg)
 						{
@@ -431,23 +431,23 @@ namespace prjCompareAVGVol
 					{
 						// This undoes the hover state from MouseOver. The swap header gets its
 						// normal color back and is redrawn straight away, without a full refresh.
-						if (Row == 1L && Col == 7L)
+						if (Row == 1L && Col == (long)idx.Chg_PChg)
 						{
 							PictureBox1.Cursor = Cursors.Default;
-							oGridVertical.set_BackColorMatrix(1L, 7L, HeaderBgColor);
-							oGridVertical.DrawCell(1, 7, gDC);
+							oGridVertical.set_BackColorMatrix(1L, (long)idx.Chg_PChg, HeaderBgColor);
+							oGridVertical.DrawCell(1, (long)idx.Chg_PChg, gDC);
 						}
-						else if (Row != 1L && Col == 6L && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+						else if (Row != 1L && Col == (long)idx.Last && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 						{
 							PictureBox1.Cursor = Cursors.Default;
 						}
-						else if (ChgPChgVerticalStyle == enumChgPChgStyle.Chg && Row != 1L && Col == 7L && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+						else if (ChgPChgVerticalStyle == enumChgPChgStyle.Chg && Row != 1L && Col == (long)idx.Chg_PChg && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 						{
 							PictureBox1.Cursor = Cursors.Default;
 						}
 						// The swap tooltip only ever exists on page 0, so it is cleared only under
 						// the same condition.
-						if (Row == 1L && Col == 7L && bytPage == 0)
+						if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 						{
 							ToolTip1.Active = false;
 							ToolTip1.SetToolTip(PictureBox1, "");
@@ -507,17 +507,17 @@ namespace prjCompareAVGVol
 				}
 				// The hand cursor marks clickable cells. These are the swap header on page 0,
 				// filled column 6 cells today, and filled column 7 cells today while showing Chg.
-				if (Row == 1L && Col == 7L && bytPage == 0)
+				if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
-					oGridVertical.set_BackColorMatrix(1L, 7L, Color.Coral);
-					oGridVertical.DrawCell(1, 7, gDC);
+					oGridVertical.set_BackColorMatrix(1L, (long)idx.Chg_PChg, Color.Coral);
+					oGridVertical.DrawCell(1, (long)idx.Chg_PChg, gDC);
 				}
-				else if (Row != 1L && Col == 6L && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+				else if (Row != 1L && Col == (long)idx.Last && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
 				}
-				else if (ChgPChgVerticalStyle == enumChgPChgStyle.Chg && Row != 1L && Col == 7L && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+				else if (ChgPChgVerticalStyle == enumChgPChgStyle.Chg && Row != 1L && Col == (long)idx.Chg_PChg && Operators.CompareString(oGridVertical.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
 				}
@@ -530,7 +530,7 @@ namespace prjCompareAVGVol
 				if (!ToolTip1.Active)
 				{
 					string strMsg = "";
-					if (Row == 1L && Col == 7L && bytPage == 0)
+					if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 					{
 						if (ChgPChgVerticalStyle == enumChgPChgStyle.Chg)
 						{
@@ -575,21 +575,21 @@ namespace prjCompareAVGVol
 					}
 					if (FlagGetWs)
 					{
-						if (Row == 1L && Col == 7L)
+						if (Row == 1L && Col == (long)idx.Chg_PChg)
 						{
 							PictureBox1.Cursor = Cursors.Default;
-							oGridHorizonLeft.set_BackColorMatrix(1L, 7L, HeaderBgColor);
-							oGridHorizonLeft.DrawCell(1, 7, gDC);
+							oGridHorizonLeft.set_BackColorMatrix(1L, (long)idx.Chg_PChg, HeaderBgColor);
+							oGridHorizonLeft.DrawCell(1, (long)idx.Chg_PChg, gDC);
 						}
-						else if (Row != 1L && Col == 6L && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
-						{
-							PictureBox1.Cursor = Cursors.Default;
-						}
-						else if (ChgPChgHorizontalLeftStyle == enumChgPChgStyle.Chg && Row != 1L && Col == 7L && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+						else if (Row != 1L && Col == (long)idx.Last && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 						{
 							PictureBox1.Cursor = Cursors.Default;
 						}
-						if (Row == 1L && Col == 7L && bytPage == 0)
+						else if (ChgPChgHorizontalLeftStyle == enumChgPChgStyle.Chg && Row != 1L && Col == (long)idx.Chg_PChg && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+						{
+							PictureBox1.Cursor = Cursors.Default;
+						}
+						if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 						{
 							ToolTip1.Active = false;
 							ToolTip1.SetToolTip(PictureBox1, "");
@@ -632,12 +632,12 @@ namespace prjCompareAVGVol
 							mouseOverColumnEvent(oGridHorizonLeft.get_TextMatrix(Row, Col).Trim());
 						}
 					}
-					else if (Col > 5L)
+					else if (Col > (long)idx.PCMPR)
 					{
 						mouseOverColumnEvent = this.MouseOverColumnEvent;
 						if (mouseOverColumnEvent != null)
 						{
-							mouseOverColumnEvent(oGridHorizonRight.get_TextMatrix(Row, 8L).Trim());
+							mouseOverColumnEvent(oGridHorizonRight.get_TextMatrix(Row, (long)idx.CurVol).Trim());
 						}
 					}
 					else
@@ -649,21 +649,21 @@ namespace prjCompareAVGVol
 						}
 					}
 				}
-				if (Row == 1L && Col == 7L && bytPage == 0)
+				if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
-					oGridHorizonLeft.set_BackColorMatrix(1L, 7L, Color.Coral);
-					oGridHorizonLeft.DrawCell(1, 7, gDC);
+					oGridHorizonLeft.set_BackColorMatrix(1L, (long)idx.Chg_PChg, Color.Coral);
+					oGridHorizonLeft.DrawCell(1, (long)idx.Chg_PChg, gDC);
 					// Only one swap header is highlighted at a time. Hovering the left one resets
 					// the right one to the header color.
-					oGridHorizonRight.set_BackColorMatrix(1L, 7L, HeaderBgColor);
-					oGridHorizonRight.DrawCell(1, 7, gDC);
+					oGridHorizonRight.set_BackColorMatrix(1L, (long)idx.Chg_PChg, HeaderBgColor);
+					oGridHorizonRight.DrawCell(1, (long)idx.Chg_PChg, gDC);
 				}
-				else if (Row != 1L && Col == 6L && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+				else if (Row != 1L && Col == (long)idx.Last && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
 				}
-				else if (ChgPChgHorizontalLeftStyle == enumChgPChgStyle.Chg && Row != 1L && Col == 7L && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+				else if (ChgPChgHorizontalLeftStyle == enumChgPChgStyle.Chg && Row != 1L && Col == (long)idx.Chg_PChg && Operators.CompareString(oGridHorizonLeft.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
 				}
@@ -674,7 +674,7 @@ namespace prjCompareAVGVol
 				if (!ToolTip1.Active)
 				{
 					string strMsg = "";
-					if (Row == 1L && Col == 7L && bytPage == 0)
+					if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 					{
 						if (ChgPChgHorizontalLeftStyle == enumChgPChgStyle.Chg)
 						{
@@ -717,21 +717,21 @@ namespace prjCompareAVGVol
 					}
 					if (FlagGetWs)
 					{
-						if (Row == 1L && Col == 7L)
+						if (Row == 1L && Col == (long)idx.Chg_PChg)
 						{
 							PictureBox1.Cursor = Cursors.Default;
-							oGridHorizonRight.set_BackColorMatrix(1L, 7L, HeaderBgColor);
-							oGridHorizonRight.DrawCell(1, 7, gDC);
+							oGridHorizonRight.set_BackColorMatrix(1L, (long)idx.Chg_PChg, HeaderBgColor);
+							oGridHorizonRight.DrawCell(1, (long)idx.Chg_PChg, gDC);
 						}
-						else if (Row != 1L && Col == 6L && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
-						{
-							PictureBox1.Cursor = Cursors.Default;
-						}
-						else if (ChgPChgHorizontalRightStyle == enumChgPChgStyle.Chg && Row != 1L && Col == 7L && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+						else if (Row != 1L && Col == (long)idx.Last && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 						{
 							PictureBox1.Cursor = Cursors.Default;
 						}
-						if (Row == 1L && Col == 7L && bytPage == 0)
+						else if (ChgPChgHorizontalRightStyle == enumChgPChgStyle.Chg && Row != 1L && Col == (long)idx.Chg_PChg && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+						{
+							PictureBox1.Cursor = Cursors.Default;
+						}
+						if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 						{
 							ToolTip1.Active = false;
 							ToolTip1.SetToolTip(PictureBox1, "");
@@ -774,12 +774,12 @@ namespace prjCompareAVGVol
 							mouseOverColumnEvent(oGridHorizonRight.get_TextMatrix(Row, Col).Trim());
 						}
 					}
-					else if (Col > 5L)
+					else if (Col > (long)idx.PCMPR)
 					{
 						mouseOverColumnEvent = this.MouseOverColumnEvent;
 						if (mouseOverColumnEvent != null)
 						{
-							mouseOverColumnEvent(oGridHorizonRight.get_TextMatrix(Row, 8L).Trim());
+							mouseOverColumnEvent(oGridHorizonRight.get_TextMatrix(Row, (long)idx.CurVol).Trim());
 						}
 					}
 					else
@@ -791,21 +791,21 @@ namespace prjCompareAVGVol
 						}
 					}
 				}
-				if (Row == 1L && Col == 7L && bytPage == 0)
+				if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
-					oGridHorizonRight.set_BackColorMatrix(1L, 7L, Color.Coral);
-					oGridHorizonRight.DrawCell(1, 7, gDC);
+					oGridHorizonRight.set_BackColorMatrix(1L, (long)idx.Chg_PChg, Color.Coral);
+					oGridHorizonRight.DrawCell(1, (long)idx.Chg_PChg, gDC);
 					// This mirrors the left grid: highlighting the right header resets the left
 					// one.
-					oGridHorizonLeft.set_BackColorMatrix(1L, 7L, HeaderBgColor);
-					oGridHorizonLeft.DrawCell(1, 7, gDC);
+					oGridHorizonLeft.set_BackColorMatrix(1L, (long)idx.Chg_PChg, HeaderBgColor);
+					oGridHorizonLeft.DrawCell(1, (long)idx.Chg_PChg, gDC);
 				}
-				else if (Row != 1L && Col == 6L && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+				else if (Row != 1L && Col == (long)idx.Last && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
 				}
-				else if (ChgPChgHorizontalRightStyle == enumChgPChgStyle.Chg && Row != 1L && Col == 7L && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
+				else if (ChgPChgHorizontalRightStyle == enumChgPChgStyle.Chg && Row != 1L && Col == (long)idx.Chg_PChg && Operators.CompareString(oGridHorizonRight.get_TextMatrix(Row, Col), "", false) != 0 && bIsToDay)
 				{
 					PictureBox1.Cursor = Cursors.Hand;
 				}
@@ -816,7 +816,7 @@ namespace prjCompareAVGVol
 				if (!ToolTip1.Active)
 				{
 					string strMsg = "";
-					if (Row == 1L && Col == 7L && bytPage == 0)
+					if (Row == 1L && Col == (long)idx.Chg_PChg && bytPage == 0)
 					{
 						if (ChgPChgHorizontalRightStyle == enumChgPChgStyle.Chg)
 						{

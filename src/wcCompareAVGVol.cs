@@ -46,7 +46,7 @@ namespace prjCompareAVGVol
 							oGridHorizon.set_TextMatrix(1L, 6L, "Last");
 							oGridHorizon.set_TextMatrix(1L, 7L, "%Chg");
 							oGridHorizon.set_TextMatrix(1L, 8L, "CurrentVol");
-							oGridHorizon.set_TextUnderlineMatrix(1L, 7L, true);
+							oGridHorizon.set_TextUnderlineMatrix(1L, (long)idx.Chg_PChg, true);
 
 							// The loop relies on ColWidth having at least 9 entries, with index 0
 							// unused, since columns 1 to 8 index it directly.
@@ -56,7 +56,7 @@ namespace prjCompareAVGVol
 								oGridHorizon.set_FontBoldMatrix(1L, i, true);
 								// Column 5 (%CMPR) gets the sort header colour; the other columns
 								// get the plain header colour.
-								if (i != 5) {
+								if (i != (long)idx.PCMPR) {
 									oGridHorizon.set_BackColorMatrix(1L, i, m_HeaderBgColor);
 								} else {
 									oGridHorizon.set_BackColorMatrix(1L, i, m_SortHeaderBgColor);
@@ -64,7 +64,7 @@ namespace prjCompareAVGVol
 							}
 							// Column 8 (CurrentVol) is built but hidden here. SetHideColumn may
 							// change this later.
-							oGridHorizon.set_ColumnVisible(8, false);
+							oGridHorizon.set_ColumnVisible((long)idx.CurVol, false);
 
 							// Each half grid has 15 data rows, rows 2 to 16. The shared counter
 							// row continues across both grids, so the left grid is numbered 1 to
@@ -97,19 +97,19 @@ namespace prjCompareAVGVol
 						oGridVertical.set_TextMatrix(1L, 6L, "Last");
 						oGridVertical.set_TextMatrix(1L, 7L, "%Chg");
 						oGridVertical.set_TextMatrix(1L, 8L, "CurentVol");
-						oGridVertical.set_TextUnderlineMatrix(1L, 7L, true);
+						oGridVertical.set_TextUnderlineMatrix(1L, (long)idx.Chg_PChg, true);
 
 						byte totalcol = checked((byte)(ColWidth.Length - 1));
 						for (byte f = 1; f <= totalcol; f++) {
 							oGridVertical.set_ForeColorMatrix(1L, f, m_FontHeaderColor);
 							oGridVertical.set_FontBoldMatrix(1L, f, true);
-							if (f != 5) {
+							if (f != (long)idx.PCMPR) {
 								oGridVertical.set_BackColorMatrix(1L, f, m_HeaderBgColor);
 							} else {
 								oGridVertical.set_BackColorMatrix(1L, f, m_SortHeaderBgColor);
 							}
 						}
-						oGridVertical.set_ColumnVisible(8, false);
+						oGridVertical.set_ColumnVisible((long)idx.CurVol, false);
 
 						// The vertical layout is one full-width grid with 30 data rows, numbered
 						// from rows - 1 and not from the shared counter.
