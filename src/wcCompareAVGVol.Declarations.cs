@@ -27,7 +27,7 @@ namespace prjCompareAVGVol {
         public delegate void DisableLoadingEventHandler();
 
         public delegate void MouseOverColumnEventHandler(string strColumn);
-        public delegate void MouseLeaveColumnEventHandler(bool bTooltimActive);
+        public delegate void MouseLeaveColumnEventHandler(bool bToolTipActive);
 
         public delegate void ItemChangeEventHandler(string strAvgVal5, string strPCMPR, string strPBuyVol, string strPSellVol, string strPChg, string strPChgSymbol);
 

@@ -250,7 +250,7 @@ namespace prjCompareAVGVol
 
 						TimeSpan diffSpan = default(TimeSpan);
 
-						string strDateTimeFromat = "";
+						string strDateTimeFormat = "";
 						DateTime cusDate;
 						DateTime nowDate;
 
@@ -258,18 +258,18 @@ namespace prjCompareAVGVol
 						nowDate = default(DateTime);
 
 						if ((Strings.InStr(CurDate, "/", Microsoft.VisualBasic.CompareMethod.Text) > 0)) {
-							strDateTimeFromat = "yyyy/MM/dd";
+							strDateTimeFormat = "yyyy/MM/dd";
 						} else {
-							strDateTimeFromat = "yyyy-MM-dd";
+							strDateTimeFormat = "yyyy-MM-dd";
 						}
-						DateTime.TryParseExact(CurDate, strDateTimeFromat, CultureInfo.InvariantCulture, DateTimeStyles.None, out cusDate);
+						DateTime.TryParseExact(CurDate, strDateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out cusDate);
 
 						if ((Strings.InStr(strNewDate, "/", Microsoft.VisualBasic.CompareMethod.Text) > 0)) {
-							strDateTimeFromat = "yyyy/MM/dd";
+							strDateTimeFormat = "yyyy/MM/dd";
 						} else {
-							strDateTimeFromat = "yyyy-MM-dd";
+							strDateTimeFormat = "yyyy-MM-dd";
 						}
-						DateTime.TryParseExact(strNewDate, strDateTimeFromat, CultureInfo.InvariantCulture, DateTimeStyles.None, out nowDate);
+						DateTime.TryParseExact(strNewDate, strDateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out nowDate);
 
 						// Difference in days, hours, and minutes.
 						diffSpan = cusDate - nowDate;
