@@ -6,7 +6,7 @@ using Xunit;
 
 namespace prjCompareAVGVol.Tests
 {
-    /// <summary>One test for each job of the control, driven as a user drives it on a host's form.</summary>
+    /// <summary>One test for each thing the control does, driven as a user drives it on a host's form.</summary>
     public class ControlTests
     {
         private static double Number(string strText)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace prjCompareAVGVol.Tests
 {
-    /// <summary>The rules the jobs rest on: the reply's numbers, the AvgVal5 unit and the filter ranges.</summary>
+    /// <summary>The rules the control rests on: the reply's numbers, the AvgVal5 unit and the filter ranges.</summary>
     public class RuleTests
     {
         [Theory]
